@@ -1,0 +1,63 @@
+using System.Resources;
+using System.Xml;
+
+namespace ResxReader40
+{
+    public static class ResourceWriter20
+    {
+        public static void SaveResource(string fileName, ResourceReader20 resourceReader)
+        {
+            // Writes an empty resx file first so its root and headers can be loaded and then
+            // extended below.
+            using (ResXResourceWriter writer = new ResXResourceWriter(fileName))
+            {
+                writer.Generate();
+            }
+
+            XmlDocument doc = new XmlDocument();
+            doc.Load(fileName);
+
+            // Data nodes go under the first root element of the generated file.
+            XmlNode node = doc.GetElementsByTagName("root")[0];
+
+            // With a null reader the file keeps only the generated empty content.
+            if (resourceReader != null)
+            {
+                foreach (ResxEntity entity in resourceReader.LstEntites)
+                {
+                    foreach (ResxProperty property in entity.LstProperties)
+                    {
+                        // One data node for each property, named by FullPropertyName for the
+                        // entity key.
+                        XmlNode dataNode = doc.CreateElement("data");
+                        XmlHelper.CreateAttribute(dataNode, "name", property.FullPropertyName(entity.Key));
+                        // The attribute name for the type comes from the property itself.
+                        string typeAttrName = property.AttributeType();
+                        XmlHelper.CreateAttribute(dataNode, typeAttrName, property.PropertyType);
+
+                        XmlNode valueNode = doc.CreateElement("value");
+                        valueNode.InnerText = property.PropertyValue;
+
+                        dataNode.AppendChild(valueNode);
+                        node.AppendChild(dataNode);
+                    }
+
+                    // After its properties, each entity gets one more node holding its type and
+                    // assembly, with space preserved.
+                    XmlNode node2 = doc.CreateElement("data");
+                    XmlHelper.CreateAttribute(node2, "name", entity.KeyTypeAttributeName());
+                    string typeAttrName2 = "xml:space";
+                    XmlHelper.CreateAttribute(node2, typeAttrName2, "preserve");
+
+
+                    XmlNode valueNode2 = doc.CreateElement("value");
+                    valueNode2.InnerText = entity.TypeAndAssembly();
+                    node2.AppendChild(valueNode2);
+                    node.AppendChild(node2);
+                }
+            }
+            // Overwrites the file written at the start.
+            doc.Save(fileName);
+        }
+    }
+}
