@@ -14,7 +14,7 @@ using System.Globalization;
 using System.Threading;
 using System.Text;
 using NetFormEditor.Properties;
-using ResxReader35;
+using ResxReader40;
 
 namespace NetFormEditor
 {
@@ -301,7 +301,7 @@ namespace NetFormEditor
 
             switch (e.MappingType)
             {
-                case MappingType.Mapped1:
+                case MappingType.mtNone:
                     logText = string.Format(res.GetString("Mapped1"), logTextTmp, e.ControlName + " (" + e.SourceControlType + ")");
 
                     if (!options.IncludeNotVisualizedComponents)
@@ -311,10 +311,10 @@ namespace NetFormEditor
                         frmProperties.RemoveLastItem(e.ControlName + " " + e.SourceControlType);
                     }
                     break;
-                case MappingType.Mapped3:
+                case MappingType.mtFallback:
                     logText = string.Format(res.GetString("Mapped2"), logTextTmp, e.ControlName + " (" + e.SourceControlType + ")");
                     break;
-                case MappingType.Mapped2:
+                case MappingType.mtMapping:
                     // The "Mapped3" format string takes a third argument, the destination control
                     // type.
                     logText = string.Format(res.GetString("Mapped3"), logTextTmp, e.ControlName + " (" + e.SourceControlType + ")", e.DestControlType);
