@@ -5,12 +5,15 @@ namespace ResxReader40
 {
     public static class ResourceWriter20
     {
+        private const string PlaceholderName = "ResourceWriter20.Placeholder";
+
         public static void SaveResource(string fileName, ResourceReader20 resourceReader)
         {
-            // Writes an empty resx file first so its root and headers can be loaded and then
-            // extended below.
+            // Writes a resx file with one placeholder entry first so its root and headers can be
+            // loaded and then extended below (Mono writes the headers only with a first entry).
             using (ResXResourceWriter writer = new ResXResourceWriter(fileName))
             {
+                writer.AddResource(PlaceholderName, string.Empty);
                 writer.Generate();
             }
 
@@ -19,6 +22,7 @@ namespace ResxReader40
 
             // Data nodes go under the first root element of the generated file.
             XmlNode node = doc.GetElementsByTagName("root")[0];
+            node.RemoveChild(doc.GetElementsByTagName("data")[0]);
 
             // With a null reader the file keeps only the generated empty content.
             if (resourceReader != null)
