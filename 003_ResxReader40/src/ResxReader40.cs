@@ -391,8 +391,8 @@ namespace ResxReader40 {
                     break;
                   }
 
-                  // The short name "System.Windows.Forms" is swapped for the full assembly name so
-                  // LoadFrom can resolve it.
+                  // The short name "System.Windows.Forms" is swapped for the full assembly name, which
+                  // the retry below loads by name.
                   string exclusionAssmeblyFileName = (string.Compare(exclusion.DestPath, "System.Windows.Forms", StringComparison.Ordinal) == 0) ? formsAssemblyFullName : exclusion.DestPath;
                   destAssembly = exclusionAssmeblyFileName;
                   typeFullName = string.Format("{0}, {1}", exclusion.DestType, formsAssemblyFullName);
@@ -405,11 +405,11 @@ namespace ResxReader40 {
                 try {
                   assembly = Assembly.LoadFrom(destAssembly);
                 } catch (FileNotFoundException) {
-                  // Retries only for the "System.Windows.Forms" short name. A second
-                  // FileNotFoundException propagates to the caller.
+                  // Not a file: loaded by its assembly name, the "System.Windows.Forms" short name as the
+                  // full name. A second FileNotFoundException propagates to the caller.
                   string localPath = (string.Compare(destAssembly, "System.Windows.Forms", StringComparison.Ordinal) == 0) ? formsAssemblyFullName : destAssembly;
                   destAssembly = localPath;
-                  assembly = Assembly.LoadFrom(destAssembly);
+                  assembly = Assembly.Load(destAssembly);
                 }
 
                 Type assemblyType = assembly.GetType(assemblyInfo[0]);
