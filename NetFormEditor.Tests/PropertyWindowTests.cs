@@ -85,7 +85,7 @@ public class PropertyWindowTests
     [Theory]
     [InlineData(null, "comboBox1 System.Windows.Forms.ComboBox", "Items,Items1")]
     [InlineData("<rows><row name=\"a.b.comboBox1.Items1\" /></rows>", "comboBox1 System.Windows.Forms.ComboBox", "Items1")]
-    [InlineData("<rows><row name=\"a.b.comboBox1.Items1\" /></rows>", "label1 System.Windows.Forms.Label", "Text")]
+    [InlineData("<rows><row name=\"a.b.comboBox1.Items1\" /></rows>", "label1 System.Windows.Forms.Label", "")]
     public void ShowsListedOrElseStringProperties(string dataXml, string key, string expected)
     {
         PropertyWindow window = Build(dataXml, "");

@@ -159,7 +159,7 @@ namespace NetFormEditor {
 
         /// <summary>
         /// Fills the grid with the translatable properties of the selected entity: those the
-        /// translation data lists for it, or, where it lists none, its plain string properties.
+        /// translation data lists for it, or, where it lists none at all, its plain string properties.
         /// </summary>
         void ShowProperties() {
             grdProperties.Rows.Clear();
@@ -168,8 +168,9 @@ namespace NetFormEditor {
                 return;
             }
 
-            string[] listed = PropReader == null ? new[] { string.Empty } : PropReader.GetProparties(entity.Key);
-            bool noneListed = listed.Length == 1 && listed[0].Length == 0;
+            string[] listed = Listed(entity);
+            // Standalone there is no translation data: it lists nothing for any entity.
+            bool noneListed = ResourceReader20.LstEntites.TrueForAll(item => Listed(item)[0].Length == 0);
 
             foreach (ResxProperty property in entity.LstProperties) {
                 bool shown = noneListed
@@ -181,6 +182,10 @@ namespace NetFormEditor {
                     grdProperties.Rows[row].Tag = property;
                 }
             }
+        }
+
+        string[] Listed(ResxEntity entity) {
+            return PropReader == null ? new[] { string.Empty } : PropReader.GetProparties(entity.Key);
         }
 
         /// <summary>

@@ -225,7 +225,10 @@ namespace ResxReader40
         /// </summary>
         public Bitmap CaptureScreen()
         {
-            // Copied from the screen: Mono's DrawToBitmap leaves out the child controls.
+            // Copied from the screen: Mono's DrawToBitmap leaves out the child controls. Painted
+            // first, so that a dialog closed just before is no longer on it.
+            Application.DoEvents();
+            Refresh();
             Bitmap bitmap = new Bitmap(ClientSize.Width, ClientSize.Height);
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
