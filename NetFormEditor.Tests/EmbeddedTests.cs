@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using NetFormEditor;
 using ResxReader40;
@@ -100,9 +99,7 @@ public class EmbeddedTests : IDisposable
 
                 // A move in the editor: into the translated .resx and the coordinates file.
                 Control button = MainFormTests.Field<ResxContainer>(main, "frmEditor").Controls.Find("button1", true)[0];
-                foreach (string handler in new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
-                    typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(button, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 30, handler == "OnMouseDown" ? 10 : 5, 0) });
+                ResxContainerTests.Drag(button, 30, 10, 0, -5);
                 Assert.Equal("297, 221", Value(FileName("Form1.de.resx"), "button1", "Location"));
                 string coords = File.ReadAllText(FileName("coords.xml"));
                 Assert.Contains("<native name=\"checkBox1.Size\" val=\"90, 17\">", coords);

@@ -65,7 +65,7 @@ public class ResxContainerTests : IDisposable
             .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
     }
 
-    private static void Drag(Control control, int x, int y, int dx, int dy)
+    internal static void Drag(Control control, int x, int y, int dx, int dy)
     {
         // One move: the points are relative to the control where the drag starts.
         Mouse(control, "OnMouseDown", x, y);
