@@ -70,6 +70,10 @@ public class MainFormTests : IDisposable
     /// </summary>
     static void ChooseFile(Action action, string fileName)
     {
+        // Mono's dialog opens in the folder it remembers from an earlier run (~/.mono/mwf_config),
+        // which may be gone: it is pointed at the file's folder first.
+        typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue", BindingFlags.Static | BindingFlags.Public)
+            .Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetFullPath(Path.GetDirectoryName(fileName)) });
         var timer = new Timer { Interval = 100 };
         timer.Tick += (s, e) => {
             Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
