@@ -142,6 +142,9 @@ public class EmbeddedTests : IDisposable
     [Fact]
     public void CoordLogKeepsOneEntryForEachControlProperty()
     {
+        // With a declaration, and an entry with no dot that is passed over.
+        File.WriteAllText(FileName("coords.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><target><native name=\"label1\" val=\"x\"></native>" +
+                                                  "<native name=\"checkBox1.Size\" val=\"90, 17\"></native></target>");
         var log = new CoordLog();
         log.Load(FileName("coords.xml"));
         log.Add("button1", "Location", "297, 226", "10, 20");
@@ -152,5 +155,21 @@ public class EmbeddedTests : IDisposable
         again.Load(FileName("coords.xml"));
         Assert.Equal(new[] { "checkBox1.Size=100, 17", "button1.Location=10, 20" },
                      again.Log.LogData.Cast<TranslationLogData>().Select(d => d.ControlName + "." + d.PropertyName + "=" + d.NewValue));
+
+        // A file that cannot be read is left as it is.
+        const string Broken = "<target><native name=\"button1.Size\" val=\"90, 17\">";
+        File.WriteAllText(FileName("broken.xml"), Broken);
+        var broken = new CoordLog();
+        broken.Load(FileName("broken.xml"));
+        broken.Add("button1", "Location", "297, 226", "10, 20");
+        broken.Save();
+        Assert.Equal(Broken, File.ReadAllText(FileName("broken.xml")));
+
+        // A missing file is written by the first save.
+        var missing = new CoordLog();
+        missing.Load(FileName("missing.xml"));
+        missing.Add("button1", "Location", "297, 226", "10, 20");
+        missing.Save();
+        Assert.Contains("<native name=\"button1.Location\" val=\"10, 20\">", File.ReadAllText(FileName("missing.xml")));
     }
 }

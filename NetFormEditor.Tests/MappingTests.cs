@@ -14,6 +14,22 @@ public class MappedTestControl : Panel
 }
 
 /// <summary>
+/// Controls that the assembly mapping cannot create and passes over: one without a parameterless
+/// constructor, one open generic.
+/// </summary>
+public class MappedTestControlWithText : Panel
+{
+    public MappedTestControlWithText(string text)
+    {
+        Text = text;
+    }
+}
+
+public class MappedTestControl<T> : Panel
+{
+}
+
+/// <summary>
 /// The mapping rules of ResxControlFactory.CreateControl with the settings and mapping file that
 /// MappingFileReader reads; each test writes its own and the earlier settings file is restored.
 /// </summary>

@@ -142,6 +142,20 @@ public class ResxReaderTests
         }
     }
 
+    [Fact]
+    public void PropertyThatCannotBeSetLeavesTheOthersSet()
+    {
+        // An image kept in a file of its own (ResXFileRef) is no Base64 picture: setting it throws.
+        var properties = new List<ResxProperty> {
+            new ResxProperty("Image", @"..\Resources\logo.png;System.Drawing.Bitmap, System.Drawing", "System.Resources.ResXFileRef, System.Windows.Forms", "type"),
+            new ResxProperty("Text", "Name:", null, "xml:space") };
+        using (var label = new Label())
+        {
+            new ResxControlFactory().SetControlProperties(label, properties, new ResxLayouts());
+            Assert.Equal("Name:", label.Text);
+        }
+    }
+
     [Theory]
     [InlineData(50, 25, true, false)]   // inside: the move area
     [InlineData(3, 25, false, true)]    // left border, 3 pixels in

@@ -27,22 +27,24 @@ namespace ResxReader40
 
             foreach (Type type in assembly.GetTypes())
             {
-                // Abstract types cannot be created, and only Control types are recorded.
-                if (type.IsAbstract || !typeof(Control).IsAssignableFrom(type))
+                // Abstract types, open generic types and types without a public parameterless
+                // constructor cannot be created, and only Control types are recorded.
+                if (type.IsAbstract || type.ContainsGenericParameters || type.GetConstructor(Type.EmptyTypes) == null || !typeof(Control).IsAssignableFrom(type))
                 {
                     continue;
                 }
 
-                // Needs a public parameterless constructor, otherwise this throws and stops the
-                // scan of this assembly.
                 object control = Activator.CreateInstance(type);
 
                 if (control is Control)
                 {
                     string fullyQualifiedName = control.GetType().ToString();
-                    // Add throws when the same type name was already recorded from an earlier
-                    // assembly.
-                    ControlTypes.Add(fullyQualifiedName, assemblyName);
+                    // A type name already recorded from an earlier assembly, or from the same file
+                    // listed twice, keeps that first entry.
+                    if (!ControlTypes.ContainsKey(fullyQualifiedName))
+                    {
+                        ControlTypes.Add(fullyQualifiedName, assemblyName);
+                    }
                 }
             }
 

@@ -153,8 +153,7 @@ namespace ResxReader40
 
         public bool PointCloseToBorder(Point point)
         {
-            // Each edge test below rebuilds the lines, so the lines last built depend on which
-            // tests ran.
+            // Each edge test below starts again from the edge itself.
             return (PointCloseToUpperBorder(point) || PointCloseToBottomBorder(point) || PointCloseToLeftBorder(point)
                     || PointCloseToRightBorder(point)
                     || UpperRightCorner(point) || BottomRightCorner(point) || UpperLeftCorner(point) || BottomLeftCorner(point));
@@ -164,12 +163,13 @@ namespace ResxReader40
         {
             // First tries the edge itself, then the upper line at offsets -1 to -4, moving it down
             // into the rectangle one pixel at a time.
+            CreateLines(0);
             if (PointOnUpperLine(point))
             {
                 return true;
             }
 
-            // Rebuilds all four lines; they are left at the last offset tried, not reset to zero.
+            // Rebuilds all four lines; they are left at the last offset tried until the next test.
             CreateLines(-1);
 
             if (PointOnUpperLine(point))
@@ -205,6 +205,7 @@ namespace ResxReader40
         public bool PointCloseToBottomBorder(Point point)
         {
             // Same search for the bottom edge, with the line at offsets 0 to -4.
+            CreateLines(0);
             if (PointOnBottomLine(point))
             {
                 return true;
@@ -244,6 +245,7 @@ namespace ResxReader40
         public bool PointCloseToLeftBorder(Point point)
         {
             // Same search for the left edge, with offsets 0 to -4.
+            CreateLines(0);
             if (PointOnLeftLine(point))
             {
                 return true;
@@ -284,6 +286,7 @@ namespace ResxReader40
         public bool PointCloseToRightBorder(Point point)
         {
             // Same search for the right edge, with offsets 0 to -4.
+            CreateLines(0);
             if (PointOnRightLine(point))
             {
                 return true;

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Xml;
@@ -27,12 +28,12 @@ namespace ResxReader40
 				return;
 			}
 			
-			// Saved before the file is checked, so Save writes here even when loading stops early.
+			// Saved before the file is checked, so Save writes here even for an empty or missing file.
 			this.fileName = fileName;
 			
 			FileInfo info = new FileInfo(fileName);
-			// An empty file is skipped; a missing one throws from the Length call.
-			if(info.Length <= 0){
+			// An empty or missing file is skipped; Save then writes it.
+			if(!info.Exists || info.Length <= 0){
 				return;
 			}
 			try
@@ -43,16 +44,21 @@ namespace ResxReader40
 				document.XmlResolver = null;
 				document.Load(fileName);
 				
-				// Entries are the children of the first document node.
-				XmlNodeList nodes = document.ChildNodes[0].ChildNodes;
+				// Entries are the children of the root element.
+				XmlNodeList nodes = document.DocumentElement.ChildNodes;
 				
 				// retrieve mapping
 				foreach (XmlNode node in nodes)
 				{
 					// The name is control.property: "btnOk.Text" gives "btnOk" and "Text"; parts
-					// after a second dot are lost.
-					string controlName = (node.Attributes[0].Value).Split('.')[0];
-					string propertyName = (node.Attributes[0].Value).Split('.')[1];
+					// after a second dot are lost. A name without a dot is no entry and is skipped.
+					string[] nameParts = (node.Attributes[0].Value).Split('.');
+					if (nameParts.Length < 2)
+					{
+						continue;
+					}
+					string controlName = nameParts[0];
+					string propertyName = nameParts[1];
 					// Attributes are read by position, not by name: name first, value second.
 					string newValue = (node.Attributes[1].Value);
 					
@@ -60,8 +66,12 @@ namespace ResxReader40
 					Add(controlName, propertyName, string.Empty, newValue);
 				}
 			}
-			catch
-			{}
+			catch (Exception ex)
+			{
+				// A file that cannot be read is not overwritten by Save.
+				Trace.WriteLine(ex.StackTrace);
+				this.fileName = null;
+			}
 		}
 		
 		public void Add(string controlName, string propertyName, string previousValue, string newValue)

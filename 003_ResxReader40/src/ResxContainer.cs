@@ -336,12 +336,11 @@ namespace ResxReader40
         /// </summary>
         private bool SetDragEdges(Rectangle bounds, Point point)
         {
-            // A new rectangle for each border test: the border tests leave its lines moved.
             ControlBorderRectangle corners = new ControlBorderRectangle(bounds);
-            dragLeft = corners.UpperLeftCorner(point) || corners.BottomLeftCorner(point) || new ControlBorderRectangle(bounds).PointCloseToLeftBorder(point);
-            dragRight = corners.UpperRightCorner(point) || corners.BottomRightCorner(point) || new ControlBorderRectangle(bounds).PointCloseToRightBorder(point);
-            dragTop = corners.UpperLeftCorner(point) || corners.UpperRightCorner(point) || new ControlBorderRectangle(bounds).PointCloseToUpperBorder(point);
-            dragBottom = corners.BottomLeftCorner(point) || corners.BottomRightCorner(point) || new ControlBorderRectangle(bounds).PointCloseToBottomBorder(point);
+            dragLeft = corners.UpperLeftCorner(point) || corners.BottomLeftCorner(point) || corners.PointCloseToLeftBorder(point);
+            dragRight = corners.UpperRightCorner(point) || corners.BottomRightCorner(point) || corners.PointCloseToRightBorder(point);
+            dragTop = corners.UpperLeftCorner(point) || corners.UpperRightCorner(point) || corners.PointCloseToUpperBorder(point);
+            dragBottom = corners.BottomLeftCorner(point) || corners.BottomRightCorner(point) || corners.PointCloseToBottomBorder(point);
             if (dragLeft || dragRight || dragTop || dragBottom)
             {
                 return true;

@@ -503,12 +503,17 @@ namespace ResxReader40 {
             // When the items are added directly, SetValue is skipped. This stops a converted Items
             // value from being assigned as well.
             if (!AddColletionItems(control, propertyList)) {
-              descriptor.SetValue(control, value);
+              // A value that could not be converted (null) is not assigned, so the property keeps
+              // its value.
+              if (value != null) {
+                descriptor.SetValue(control, value);
+              }
               SetImageValue(control, property);
             }
           } catch (Exception ex) {
+            // Only this property is left unset; the loop goes on with the others.
             Trace.WriteLine(ex.StackTrace);
-            return;
+            continue;
           }
         }
       }
