@@ -125,6 +125,18 @@ public class MainFormTests : IDisposable
     }
 
     [Fact]
+    public void LoadErrorStaysInTheLog()
+    {
+        string badFile = Path.Combine(folder, "Bad.de.resx");
+        File.WriteAllText(badFile, File.ReadAllText(translatedFile).Substring(0, 3000));
+        Load(badFile);
+
+        string log = Field<TextBox>(mainForm, "mmoMappingLog").Text;
+        Assert.Contains("XmlException", log);
+        Assert.EndsWith("End of the mapping log.", log);
+    }
+
+    [Fact]
     public void SourceAndTranslationButtonsSwitchTheWindows()
     {
         Load();

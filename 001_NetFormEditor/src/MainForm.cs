@@ -281,9 +281,10 @@ namespace NetFormEditor
             var message = string.Format("{0}{1}{2}{3}", e, e.Message, Environment.NewLine, e.StackTrace);
              
 
-            mmoMappingLog.Text = MappingLogIsEmpty() 
+            // Into logText, from which InitControlsOnResourceLoad rebuilds the log box after the load.
+            logText = string.IsNullOrEmpty(logText)
                 ? string.Format("{0}", message) 
-                : string.Format("{0}{1}{2}", mmoMappingLog.Text, Environment.NewLine, message);
+                : string.Format("{0}{1}{2}", logText, Environment.NewLine, message);
         }
 
         private void ShowMapping(Object sender, MappingEventArgs e)
@@ -937,10 +938,11 @@ namespace NetFormEditor
             try
             {
                 // Capture or save failures are only traced. Nothing is shown to the user.
-                Bitmap screenshot = frmEditor.CaptureScreen();
-
-                //Save the screenshot as a png
-                screenshot.Save(fileName, ImageFormat.Png);
+                using (Bitmap screenshot = frmEditor.CaptureScreen())
+                {
+                    //Save the screenshot as a png
+                    screenshot.Save(fileName, ImageFormat.Png);
+                }
             }
             catch (Exception e)
             {
