@@ -170,7 +170,7 @@ namespace NetFormEditor {
 
             string[] listed = Listed(entity);
             // Standalone there is no translation data: it lists nothing for any entity.
-            bool noneListed = ResourceReader20.LstEntites.TrueForAll(item => Listed(item)[0].Length == 0);
+            bool noneListed = ResourceReader20.LstEntites.TrueForAll(item => Listed(item).Length == 0);
 
             foreach (ResxProperty property in entity.LstProperties) {
                 bool shown = noneListed
@@ -185,7 +185,7 @@ namespace NetFormEditor {
         }
 
         string[] Listed(ResxEntity entity) {
-            return PropReader == null ? new[] { string.Empty } : PropReader.GetProparties(entity.Key);
+            return PropReader == null ? new string[0] : PropReader.GetProparties(entity.Key);
         }
 
         /// <summary>

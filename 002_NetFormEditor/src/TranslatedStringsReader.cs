@@ -65,7 +65,8 @@ namespace NetFormEditor {
                 }
             }
 
-            return res.ToString().Split(',');
+            // No entries give an empty array, not one empty name.
+            return res.Length == 0 ? new string[0] : res.ToString().Split(',');
         }
     }
 }
