@@ -75,8 +75,7 @@ namespace NetFormEditor {
             if ((SlashedParams != null) && (SlashedParams[paramName] != null)) {
                 string param = (string)SlashedParams[paramName];
                 if (param.Length > 0) {
-                    int res = int.Parse(param);
-                    return res;
+                    return int.Parse(param);
                 }
             }
             return 0;

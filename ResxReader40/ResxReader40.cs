@@ -285,7 +285,6 @@ namespace ResxReader40 {
     public Component CreateControl(ResxEntity entity, Component owner, out bool invisible, Component parentControl) {
       string controlName = entity.Key;
       string controlTypeName = entity.TypeName;
-      string assemblyFileName = entity.AssemblyFullPath;
       invisible = false;
 
       Component control = null;
@@ -304,7 +303,7 @@ namespace ResxReader40 {
               if (!options.EnableMapping) {
                 RaizeOnMapped(controlTypeName, string.Empty, controlName, MappingType.mtNone);
               } else {
-                string typeFullName = assemblyFileName;
+                string typeFullName = entity.AssemblyFullPath;
 
                 ExclusionMappingData exclusion = mappingReader.GetExclusion(controlTypeName);
                 string destAssembly = string.Empty;
@@ -393,8 +392,7 @@ namespace ResxReader40 {
 
                   // The short name "System.Windows.Forms" is swapped for the full assembly name, which
                   // the retry below loads by name.
-                  string exclusionAssmeblyFileName = (string.Compare(exclusion.DestPath, "System.Windows.Forms", StringComparison.Ordinal) == 0) ? formsAssemblyFullName : exclusion.DestPath;
-                  destAssembly = exclusionAssmeblyFileName;
+                  destAssembly = (string.Compare(exclusion.DestPath, "System.Windows.Forms", StringComparison.Ordinal) == 0) ? formsAssemblyFullName : exclusion.DestPath;
                   typeFullName = string.Format("{0}, {1}", exclusion.DestType, formsAssemblyFullName);
                 }
 
@@ -407,8 +405,7 @@ namespace ResxReader40 {
                 } catch (FileNotFoundException) {
                   // Not a file: loaded by its assembly name, the "System.Windows.Forms" short name as the
                   // full name. A second FileNotFoundException propagates to the caller.
-                  string localPath = (string.Compare(destAssembly, "System.Windows.Forms", StringComparison.Ordinal) == 0) ? formsAssemblyFullName : destAssembly;
-                  destAssembly = localPath;
+                  destAssembly = (string.Compare(destAssembly, "System.Windows.Forms", StringComparison.Ordinal) == 0) ? formsAssemblyFullName : destAssembly;
                   assembly = Assembly.Load(destAssembly);
                 }
 
@@ -575,8 +572,7 @@ namespace ResxReader40 {
       // The stream is left open because Image.FromStream needs it for the whole lifetime of the
       // image.
       MemoryStream ms = new MemoryStream(imageBytes);
-      Image image = Image.FromStream(ms);
-      return image;
+      return Image.FromStream(ms);
     }
 
     private bool FindProperty(ResxProperty resourceProperty) {

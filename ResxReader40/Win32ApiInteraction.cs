@@ -66,11 +66,10 @@ namespace ResxReader40
         
         public static System.Drawing.Rectangle GetWindowRectangle(int handle)
         {
-            NativeMethods.Win32RECT clientRect = new NativeMethods.Win32RECT();
-            clientRect.GetWindowRect(handle);
+            NativeMethods.Win32RECT windowRect = new NativeMethods.Win32RECT();
+            windowRect.GetWindowRect(handle);
             // Uses the window's left and top with its width and height, in screen coordinates.
-            var rect = new System.Drawing.Rectangle(clientRect.left,clientRect.top,clientRect.Width,clientRect.Height);
-            return rect;
+            return new System.Drawing.Rectangle(windowRect.left,windowRect.top,windowRect.Width,windowRect.Height);
         }
         
         public static void HideFromAlTab(IntPtr handle)
