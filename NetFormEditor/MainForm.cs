@@ -198,8 +198,7 @@ namespace NetFormEditor
         [SecurityPermission(SecurityAction.Demand, Flags = SecurityPermissionFlag.ControlAppDomain)]
         private static void SetExceptionHandler()
         {
-            AppDomain currentDomain = AppDomain.CurrentDomain;
-            currentDomain.UnhandledException += GeneralExHandler;
+            AppDomain.CurrentDomain.UnhandledException += GeneralExHandler;
         }
   
         private void MainForm_Load(object sender, EventArgs e)
@@ -424,21 +423,19 @@ namespace NetFormEditor
                 {
                     if (entity.Level == level)
                     {
-                        var key = entity.GetKey();
-
                         if (frmProperties != null)
                         {
-                            frmProperties.AddItem(key);
+                            frmProperties.AddItem(entity.GetKey());
                         }
 
                         if (entity.NotFormKey())
                         {
-                            var tmpChild = container.CreateControl(entity, controlFactory, layoutClass);
-                            if (tmpChild != null)
+                            var child = container.CreateControl(entity, controlFactory, layoutClass);
+                            if (child != null)
                             {
                                 if (editorContainer && frmProperties != null)
                                 {
-                                    frmProperties.SelectedObject = tmpChild;
+                                    frmProperties.SelectedObject = child;
                                 }
                             }
                         }
@@ -566,8 +563,7 @@ namespace NetFormEditor
             //key of every control in the selected list is unique, because name + type is unique
 
 
-            var selectedItem = args.SelectedControl.Name + " " + ((IResxControl)args.SelectedControl).BaseControl.AssemblyFullPath;
-            frmProperties.SelectedItem = selectedItem;
+            frmProperties.SelectedItem = args.SelectedControl.Name + " " + ((IResxControl)args.SelectedControl).BaseControl.AssemblyFullPath;
         }
 
         #region Properties Handling
@@ -681,16 +677,16 @@ namespace NetFormEditor
         {
         }
 
-        private void testToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void OptionsToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             ShowOptionsDialog();
         }
 
         private void ShowOptionsDialog()
         {
-            var options = new VisualEditorOptionsWindow();
-            options.StartPosition = FormStartPosition.CenterParent;
-            if (options.ShowDialog(this) == DialogResult.OK)
+            var optionsWindow = new VisualEditorOptionsWindow();
+            optionsWindow.StartPosition = FormStartPosition.CenterParent;
+            if (optionsWindow.ShowDialog(this) == DialogResult.OK)
             {
                 // Empty until a file has been loaded, so the reload question is asked only after a
                 // load.
@@ -1123,7 +1119,7 @@ namespace NetFormEditor
             // 
             this.OptionsToolStripMenuItem1.Name = "OptionsToolStripMenuItem1";
             resources.ApplyResources(this.OptionsToolStripMenuItem1, "OptionsToolStripMenuItem1");
-            this.OptionsToolStripMenuItem1.Click += new EventHandler(this.testToolStripMenuItem1_Click);
+            this.OptionsToolStripMenuItem1.Click += new EventHandler(this.OptionsToolStripMenuItem1_Click);
             // 
             // takeFormScreenshotToolStripMenuItem
             // 

@@ -37,9 +37,9 @@ namespace NetFormEditor {
                 // The first attribute must be a dot-separated name with at least four parts, e.g.
                 // "a.b.button1.Text" gives control "button1" and property "Text"; fewer parts
                 // throw IndexOutOfRangeException.
-                string nstring = xn.Attributes[0].Value;
+                string rowName = xn.Attributes[0].Value;
                 var res = new TranslatedStringsReaderData();
-                string[] splitted = nstring.Split('.');
+                string[] splitted = rowName.Split('.');
                 res.ControlName = splitted[2];
                 res.PropertyName = splitted[3];
                 TranslatedStringsList.Add(res);

@@ -21,8 +21,8 @@ namespace ResxReader40
             doc.Load(fileName);
 
             // Data nodes go under the first root element of the generated file.
-            XmlNode node = doc.GetElementsByTagName("root")[0];
-            node.RemoveChild(doc.GetElementsByTagName("data")[0]);
+            XmlNode root = doc.GetElementsByTagName("root")[0];
+            root.RemoveChild(doc.GetElementsByTagName("data")[0]);
 
             // With a null reader the file keeps only the generated empty content.
             if (resourceReader != null)
@@ -43,21 +43,20 @@ namespace ResxReader40
                         valueNode.InnerText = property.PropertyValue;
 
                         dataNode.AppendChild(valueNode);
-                        node.AppendChild(dataNode);
+                        root.AppendChild(dataNode);
                     }
 
                     // After its properties, each entity gets one more node holding its type and
                     // assembly, with space preserved.
-                    XmlNode node2 = doc.CreateElement("data");
-                    XmlHelper.CreateAttribute(node2, "name", entity.KeyTypeAttributeName());
-                    string typeAttrName2 = "xml:space";
-                    XmlHelper.CreateAttribute(node2, typeAttrName2, "preserve");
+                    XmlNode typeNode = doc.CreateElement("data");
+                    XmlHelper.CreateAttribute(typeNode, "name", entity.KeyTypeAttributeName());
+                    XmlHelper.CreateAttribute(typeNode, "xml:space", "preserve");
 
 
-                    XmlNode valueNode2 = doc.CreateElement("value");
-                    valueNode2.InnerText = entity.TypeAndAssembly();
-                    node2.AppendChild(valueNode2);
-                    node.AppendChild(node2);
+                    XmlNode typeValueNode = doc.CreateElement("value");
+                    typeValueNode.InnerText = entity.TypeAndAssembly();
+                    typeNode.AppendChild(typeValueNode);
+                    root.AppendChild(typeNode);
                 }
             }
             // Overwrites the file written at the start.
